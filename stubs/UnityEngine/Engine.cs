@@ -159,7 +159,8 @@ namespace UnityEngine
         internal static int frame;
         static HashSet<string> logged = new HashSet<string>();
 
-        public static void RunFrame(float step)
+        /// <summary>Runs one frame; true when it ended by loading a scene.</summary>
+        public static bool RunFrame(float step)
         {
             frame++;
             Time.deltaTime = step * Time.timeScale;
@@ -192,7 +193,9 @@ namespace UnityEngine
                 routines.Clear();
                 Application.loadedLevelName = name;
                 SceneManagement.SceneManager.sceneBuilder(name);
+                return true;
             }
+            return false;
         }
 
         static bool Runs(MonoBehaviour b) => b.enabled && b.gameObject.activeInHierarchy && !b.gameObject.gone;
