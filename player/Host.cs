@@ -18,12 +18,13 @@ public static class Host
         for (string line; (line = Console.ReadLine()) != null;)
         {
             var words = line.Trim().Split(' ');
+            var rest = string.Join(' ', words.Skip(1));
             try
             {
                 switch (words[0])
                 {
                     case "wait": Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
-                    case "tap": if (!Tap(string.Join(' ', words.Skip(1)))) Console.WriteLine("no object " + string.Join(' ', words.Skip(1))); break;
+                    case "tap": if (!Tap(rest)) Console.WriteLine("no object " + rest); break;
                     case "click": if (!Click(words[1], words[2])) Console.WriteLine($"no active {words[1]} with a method {words[2]}"); break;
                     case "show": Show(); break;
                     case "": break;
@@ -39,6 +40,7 @@ public static class Host
 
     public static void Open(string scene)
     {
+        Scenes.Prefabs();
         SceneManager.sceneBuilder = Scenes.Build;
         SceneManager.LoadScene(scene);
         Frame(0);

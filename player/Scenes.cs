@@ -11,7 +11,6 @@ public static class Scenes
     public static void Build(string scene)
     {
         Console.WriteLine("scene loaded: " + scene);
-        Prefabs();
         var camera = Make("Main Camera", default, "MainCamera");
         camera.AddComponent<Camera>();
         Make("Canvas");
@@ -85,7 +84,8 @@ public static class Scenes
         Make("enemyMarker", new Vector3(Camera.width / 2, 80, 0)).AddComponent<enemyMarker>();
     }
 
-    static void Prefabs()
+    /// <summary>Registers the prefabs with Resources, once at the start.</summary>
+    public static void Prefabs()
     {
         var box = Make("DisplayBox");
         box.AddComponent<DisplayBox>();
