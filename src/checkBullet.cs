@@ -97,7 +97,7 @@ public class checkBullet : MonoBehaviour
 
     private void HandleShowResult(ShowResult result)
     {
-	    // Only a finished video refills bombs; skipped or failed results leave the game paused.
+	    // Only a finished video refills bombs; skipped or failed results end the game.
 	    if(result == ShowResult.Finished)
 	    {
 	       FindObjectOfType<hitEnemy>().bulletPieces += 7;
@@ -113,11 +113,13 @@ public class checkBullet : MonoBehaviour
 	    else if(result == ShowResult.Skipped)
 	    {
 	        Debug.LogWarning("Video was skipped - Do NOT reward the player");
+	        gameOver();
 
 	    }
 	    else if(result == ShowResult.Failed)
 	    {
 	        Debug.LogError("Video failed to show");
+	        gameOver();
 	    }
     }
 }

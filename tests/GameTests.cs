@@ -170,6 +170,16 @@ public class GameTests
         Host.Click("DisplayBox", "setFalse");
         Assert.True(Find<checkBullet>().gameOverPanel.activeSelf);
         Assert.Null(GameObject.Find("DisplayBox(Clone)"));
+
+        foreach (var unwatched in new[] { ShowResult.Skipped, ShowResult.Failed })
+        {
+            Open("Level-1");
+            Advertisement.result = unwatched;
+            Find<hitEnemy>().bulletPieces = 0;
+            Host.Wait(1.4f);
+            Host.Click("DisplayBox", "setTrue");
+            Assert.True(Find<checkBullet>().gameOverPanel.activeSelf);
+        }
     }
 
     [Fact]
