@@ -22,7 +22,7 @@ public class DisplayBox : MonoBehaviour
         {
 
 
-        DisplayBoxObj =  (GameObject)Instantiate(Resources.Load("DisplayBox")) as GameObject;
+        DisplayBoxObj =  (GameObject)Instantiate(Resources.Load("DisplayBox"));
 
 
         // The box is placed under the object named "Canvas" so it renders in the UI.
@@ -46,7 +46,7 @@ public class DisplayBox : MonoBehaviour
         {
 
 
-        DisplayBoxObj =  (GameObject)Instantiate(Resources.Load("DisplayBox")) as GameObject;
+        DisplayBoxObj =  (GameObject)Instantiate(Resources.Load("DisplayBox"));
 
 
         DisplayBoxObj.transform.SetParent(GameObject.Find("Canvas").transform);

@@ -32,7 +32,7 @@ public class bombDistance : MonoBehaviour
         // The check is per frame, so a fast bomb can pass the 5-unit radius between frames.
         if(distance <= 5f)
         {
-            explosion = (GameObject)Instantiate(Resources.Load("ExplosionMobile")) as GameObject;
+            explosion = (GameObject)Instantiate(Resources.Load("ExplosionMobile"));
             explosion.GetComponent<AudioSource>().clip = bombSound;
             explosion.GetComponent<AudioSource>().Play();
             explosion.transform.position = gameObject.transform.position;

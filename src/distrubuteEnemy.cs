@@ -53,7 +53,7 @@ public class distrubuteEnemy : MonoBehaviour
         // 11, … 39 s.
         for(int i=0;i<initialEnemyNumber;i++)
         {
-            GameObject enemy = (GameObject)Instantiate(Resources.Load(aircraftModels[Random.Range(0,aircraftModels.Length)])) as GameObject;
+            GameObject enemy = (GameObject)Instantiate(Resources.Load(aircraftModels[Random.Range(0,aircraftModels.Length)]));
             enemy.GetComponent<dynamicEnemyAttack>().AbsoluteTimer = initialBombTimer;
             enemy.transform.position = departureStation.transform.position;
             enemy.GetComponent<dynamicEnemyAttack>().speed = enemySpeed;

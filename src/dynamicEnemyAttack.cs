@@ -40,7 +40,7 @@ public class dynamicEnemyAttack : MonoBehaviour
 
      public void hitScreen()
    {
-       enemyBomb = (GameObject)Instantiate(Resources.Load(enemyBombName)) as GameObject;
+       enemyBomb = (GameObject)Instantiate(Resources.Load(enemyBombName));
        enemyBomb.transform.position = new Vector3(gameObject.transform.position.x,gameObject.transform.position.y - 0.3f,gameObject.transform.position.z);
        enemyBomb.transform.LookAt(Camera.main.transform);
        enemyBomb.GetComponent<Rigidbody>().AddForce(enemyBomb.transform.forward*(bombSpeed));

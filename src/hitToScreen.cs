@@ -19,7 +19,7 @@ public class hitToScreen : MonoBehaviour
     /// </summary>
     public void hitScreen()
    {
-       enemyBomb = (GameObject)Instantiate(Resources.Load("enemyBomb")) as GameObject;
+       enemyBomb = (GameObject)Instantiate(Resources.Load("enemyBomb"));
        enemyBomb.transform.position = new Vector3(gameObject.transform.position.x,gameObject.transform.position.y - 0.3f,gameObject.transform.position.z);
        enemyBomb.transform.LookAt(Camera.main.transform);
        enemyBomb.GetComponent<Rigidbody>().AddForce(enemyBomb.transform.forward*(bombSpeed));
